@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="TreeService.ashx.cs" Class="igTreePOC.TreeService" %>
