@@ -31,7 +31,6 @@ namespace igTreePOC
 
         private void Read(HttpContext httpContext)
         {
-            string allquery = httpContext.Request.QueryString.ToString();
             string resultsstr = "";
             string path = httpContext.Request.QueryString["path"];
             if (String.IsNullOrWhiteSpace(path))
